@@ -41,6 +41,7 @@ namespace canny2
         public static Bitmap buf_bitmap = new Bitmap(5000, 5000);//buf_bitmap。写真一枚の大きさのビットマップ
         public static Bitmap bit_map1 = new Bitmap(5000, 5000);//写真1のビットマップ
         public static Bitmap bit_map2 = new Bitmap(5000, 5000);//写真2のビットマップ
+        public static shadowcut.Form2 frm2 = new shadowcut.Form2();//グラフ表示用のフォーム
 
         public Form1()
         {
@@ -621,9 +622,14 @@ namespace canny2
         private void button1_Click(object sender, EventArgs e)
         {
             string str1 = Directory.GetCurrentDirectory();//カレントディレクトリ
-            fname = str1 + "\\lena.jpg";
+            fname = Path.Combine(str1, "lena.jpg");
             // The path uses the working folder, not the executable's folder.
             pictureBox1.Image = Image.FromFile(fname);
+        }
+
+        private void button2_Click(object sender, EventArgs e)
+        {
+            pictureBox1.Image = filter_canny(new Bitmap(pictureBox1.Image), 0);
         }
     }
 }

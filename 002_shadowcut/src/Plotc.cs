@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Security.Permissions;
+using canny2;
 
 namespace shadowcut
 {
