@@ -28,14 +28,6 @@ namespace canny2.Tests
             return shot;
         }
 
-        // (x, y0..y1) に色 c の画素があるか
-        static bool AnyColor(Bitmap b, Color c, int x, int y0, int y1)
-        {
-            for (int y = y0; y <= y1; y++)
-                if (b.GetPixel(x, y).ToArgb() == c.ToArgb()) return true;
-            return false;
-        }
-
         [Fact]
         public void Plotmark_draws_xd_yd_as_a_red_line_in_the_frame()
         {
@@ -50,7 +42,7 @@ namespace canny2.Tests
             Color back = Form1.frm2.panel1.BackColor;
 
             // x = 250, y = 12.5 は x0 = 110 + 1.18 * 250 = 405, y0 = 450 - 16.4 * 12.5 = 245 に描かれる
-            Assert.True(AnyColor(shot, Color.Red, 405, 244, 246));
+            Assert.True(Form1Tests.AnyColor(shot, Color.Red, 405, 244, 405, 246));
             Assert.Equal(back.ToArgb(), shot.GetPixel(405, 238).ToArgb());
             Assert.Equal(back.ToArgb(), shot.GetPixel(405, 252).ToArgb());
             Assert.Equal(Color.Black.ToArgb(), shot.GetPixel(300, 470).ToArgb()); // 枠の下辺
@@ -67,21 +59,21 @@ namespace canny2.Tests
             ShowClean();
             Plotc.plotxy(0, 500, 0, 25, xp, yp, 1, 1, 0, 1);
             Bitmap shot = PanelShot();
-            Assert.True(AnyColor(shot, Color.Black, 228, 364, 366) || AnyColor(shot, Color.Black, 231, 367, 369));
+            Assert.True(Form1Tests.AnyColor(shot, Color.Black, 228, 364, 228, 366) || Form1Tests.AnyColor(shot, Color.Black, 231, 367, 231, 369));
             Assert.Equal(back.ToArgb(), shot.GetPixel(228, 368).ToArgb());
-            Assert.False(AnyColor(shot, Color.Black, 405, 240, 250));
+            Assert.False(Form1Tests.AnyColor(shot, Color.Black, 405, 240, 405, 250));
 
             ShowClean();
             Plotc.plotxy(0, 500, 0, 25, xp, yp, 1, 0, 1, 1);
             shot = PanelShot();
-            Assert.True(AnyColor(shot, Color.Black, 405, 244, 246));
-            Assert.False(AnyColor(shot, Color.Black, 231, 367, 369));
+            Assert.True(Form1Tests.AnyColor(shot, Color.Black, 405, 244, 405, 246));
+            Assert.False(Form1Tests.AnyColor(shot, Color.Black, 231, 367, 231, 369));
 
             ShowClean();
             Plotc.plotxy(0, 500, 0, 25, xp, yp, 1, 0, 1, 3);
             shot = PanelShot();
-            Assert.False(AnyColor(shot, Color.Black, 405, 240, 250));
-            Assert.False(AnyColor(shot, Color.Red, 405, 240, 250));
+            Assert.False(Form1Tests.AnyColor(shot, Color.Black, 405, 240, 405, 250));
+            Assert.False(Form1Tests.AnyColor(shot, Color.Red, 405, 240, 405, 250));
         }
     }
 }
