@@ -340,6 +340,12 @@ namespace canny2
             byte tlin1 = tlin;
             int th1 = 0;
 
+            // Daa is filled before the scan, so the neighbours ahead of each pixel hold their
+            // magnitudes when compared.
+            for (int y = 0; y < ysize; y++)
+                for (int x = 0; x < xsize; x++)
+                    Daa[y * xsize + x] = sdata[x, y, 0];
+
             // The 2-pixel margin keeps every access within reach, including the ±2 steps in
             // hysteresis. With xsize=ysize=100, hdot runs 202..9797, and 202-2-200=0 while
             // 9797+2+200=9999.
@@ -360,9 +366,9 @@ namespace canny2
                     {
                         XAfter = Daa[hdot - 1];
                         cntTmp = Daa[hdot + 1];
-                        // The comparison is strict, so a run of equal magnitudes is suppressed
-                        // entirely.
-                        if (XNow > XAfter && XNow > cntTmp)
+                        // The comparison is strict only against the neighbour behind, so of a run
+                        // of equal magnitudes the first pixel is kept.
+                        if (XNow > XAfter && XNow >= cntTmp)
                         {
                             max_value[hdot] = XNow;
                             // A kept maximum clears the neighbour behind it on the same line,
@@ -378,7 +384,7 @@ namespace canny2
                     {
                         XAfter = Daa[hdot + 1 - xsize];
                         cntTmp = Daa[hdot - 1 + xsize];
-                        if (XNow > XAfter && XNow > cntTmp)
+                        if (XNow > XAfter && XNow >= cntTmp)
                         {
                             max_value[hdot] = XNow;
                             max_value[hdot + 1 - xsize] = 0;
@@ -392,7 +398,7 @@ namespace canny2
                     {
                         XAfter = Daa[hdot - xsize];
                         cntTmp = Daa[hdot + xsize];
-                        if (XNow > XAfter && XNow > cntTmp)
+                        if (XNow > XAfter && XNow >= cntTmp)
                         {
                             max_value[hdot] = XNow;
                             max_value[hdot - xsize] = 0;
@@ -406,7 +412,7 @@ namespace canny2
                     {
                         XAfter = Daa[hdot - 1 - xsize];
                         cntTmp = Daa[hdot + 1 + xsize];
-                        if (XNow > XAfter && XNow > cntTmp)
+                        if (XNow > XAfter && XNow >= cntTmp)
                         {
                             max_value[hdot] = XNow;
                             max_value[hdot - 1 - xsize] = 0;
@@ -493,7 +499,7 @@ namespace canny2
                         {
                             bin_out_th_tl[hdot] = 255;
                         }
-                        else if (bin_out_th_tl[hdot + 1 + xsize] == 255 && (numBefore > 67 && numBefore <= 113))
+                        else if (bin_out_th_tl[hdot + 1 + xsize] == 255 && (numBefore >= 113 && numBefore < 157))
                         {
                             bin_out_th_tl[hdot] = 255;
                         }
@@ -511,23 +517,27 @@ namespace canny2
                             // above tlin between them, promotes both.
                             bin_out_th_tl[hdot] = 255;
                             // Pixels behind the current one were already copied to imageBytes, so
-                            // promotions there affect only later checks, not the output.
+                            // their promotions are written there too.
                             bin_out_th_tl[hdot - 1] = 255;
+                            imageBytes[x - 1, y] = 255;
                         }
                         else if (bin_out_th_tl[hdot - 2 - xsize * 2] == 255 && bin_out_th[hdot - 1 - xsize] == 255 && (numBefore >= 113 && numBefore < 157))
                         {
                             bin_out_th_tl[hdot] = 255;
                             bin_out_th_tl[hdot - 1 - xsize] = 255;
+                            imageBytes[x - 1, y - 1] = 255;
                         }
                         else if (bin_out_th_tl[hdot - xsize * 2] == 255 && bin_out_th[hdot - xsize] == 255 && (numBefore > 67 && numBefore <= 113))
                         {
                             bin_out_th_tl[hdot] = 255;
                             bin_out_th_tl[hdot - xsize] = 255;
+                            imageBytes[x, y - 1] = 255;
                         }
                         else if (bin_out_th_tl[hdot + 2 - xsize * 2] == 255 && bin_out_th[hdot + 1 - xsize] == 255 && (numBefore > 22 && numBefore <= 67))
                         {
                             bin_out_th_tl[hdot] = 255;
                             bin_out_th_tl[hdot + 1 - xsize] = 255;
+                            imageBytes[x + 1, y - 1] = 255;
                         }
                         else if (bin_out_th_tl[hdot + 2] == 255 && bin_out_th[hdot + 1] == 255 && (numBefore >= 0 && numBefore <= 22 || numBefore >= 157 && numBefore <= 180))
                         {
@@ -550,8 +560,8 @@ namespace canny2
                             bin_out_th_tl[hdot - 1 + xsize] = 255;
                         }
                     }
-                    // Copied right after its check, so a promotion of this pixel from a later
-                    // position never reaches imageBytes.
+                    // Copied right after its check; a promotion of this pixel from a later
+                    // position is written to imageBytes where it happens.
                     imageBytes[x, y] = bin_out_th_tl[hdot];
                 }
             }
@@ -624,12 +634,16 @@ namespace canny2
             string str1 = Directory.GetCurrentDirectory();//カレントディレクトリ
             fname = Path.Combine(str1, "lena.jpg");
             // The path uses the working folder, not the executable's folder.
+            Image old = pictureBox1.Image;
             pictureBox1.Image = Image.FromFile(fname);
+            if (old != null) old.Dispose();//前の画像とファイルを解放
         }
 
         private void button2_Click(object sender, EventArgs e)
         {
+            Image old = pictureBox1.Image;
             pictureBox1.Image = filter_canny(new Bitmap(pictureBox1.Image), 0);
+            old.Dispose();
         }
     }
 }

@@ -32,12 +32,14 @@ namespace shadowcut
             y = y + 20;
             Graphics g = Form1.frm2.panel1.CreateGraphics();
             g.DrawEllipse(Pens.Black, x - 2, y - 2, 4, 4);
+            g.Dispose();
         }
         private static void DrawFrame()
         {
             Graphics g = Form1.frm2.panel1.CreateGraphics();
 
             g.DrawRectangle(Pens.Black, 80, 20, 470, 320);
+            g.Dispose();
         }
         public static void axis()
         {
@@ -67,6 +69,10 @@ namespace shadowcut
             g.DrawLine(Pens.Black, 80 + lx - 40, 20 + ly, 80 + lx - 40, ly + 10);
             g.DrawLine(Pens.Black, 80, 40, 90, 40);
             g.DrawLine(Pens.Black, 80, ly, 90, ly);
+            g.Dispose();
+            f1.Dispose();
+            sb.Dispose();
+            sf.Dispose();
         }
         public static void plotxy(double xmin, double xmax, double ymin, double ymax,
             double[] xp, double[] yp, int ndata, int mkF, int lineF, int CL)
@@ -104,7 +110,7 @@ namespace shadowcut
                     g.DrawEllipse(Pens.Black, x0 - 3, y0 - 3, 6, 6);
                 }
 
-                if (i == ndata - 1)
+                if (i == 0)
                 {
                     F = 0;
                 }
@@ -118,6 +124,7 @@ namespace shadowcut
                     if (CL == 2)
                         g.DrawLine(Pens.Red, rx, j, x0, y0);
                 }
+                g.Dispose();
 
                 rx = x0;
                 j = y0;
