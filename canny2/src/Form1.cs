@@ -51,7 +51,7 @@ namespace canny2
         ビットマップのピクセル情報を得て配列pxlに格納
         ------------------------------------------------------------*/
 
-        public void get_pxl(System.Drawing.Bitmap bitmap)
+        public void get_pxl(Bitmap bitmap)
         {
             //指定したRectangleの領域をロックします。
             BitmapData bitmapData =
@@ -63,7 +63,7 @@ namespace canny2
             byte[] bitmapBytes = new byte[bitmap.Width * bitmap.Height * 4];
             // With 32-bit pixels a row is exactly Width*4 bytes, so one block copy covers every
             // row in order.
-            System.Runtime.InteropServices.Marshal.Copy(
+            Marshal.Copy(
                 bitmapData.Scan0, bitmapBytes, 0, bitmapBytes.Length);
 
             int h = bitmap.Height;//Height = ビットマップの高さ (ピクセル単位)
@@ -92,10 +92,10 @@ namespace canny2
         /*------------------------------------------------------------
        配列pxlのピクセル情報をビットマップに取得して返す
        ------------------------------------------------------------*/
-        public System.Drawing.Bitmap set_pxl(int xwidth, int yheight)
+        public Bitmap set_pxl(int xwidth, int yheight)
         {
-            System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(xwidth, yheight);
-            System.Drawing.Imaging.BitmapData bitmapData =
+            Bitmap bitmap = new Bitmap(xwidth, yheight);
+            BitmapData bitmapData =
                 bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height),
                 ImageLockMode.ReadWrite,
                 PixelFormat.Format32bppRgb
@@ -104,7 +104,7 @@ namespace canny2
             byte[] bitmapBytes = new byte[bitmap.Width * bitmap.Height * 4];
             // Copying the new bitmap out first means the fourth byte of each pixel keeps its
             // initial value, because the loop below writes only the first three.
-            System.Runtime.InteropServices.Marshal.Copy(
+            Marshal.Copy(
                 bitmapData.Scan0, bitmapBytes, 0, bitmapBytes.Length );
 
             int h = bitmap.Height;//Height = ビットマップの高さ (ピクセル単位)
@@ -122,7 +122,7 @@ namespace canny2
                     j = j + 4;
                 }
             }
-            System.Runtime.InteropServices.Marshal.Copy(bitmapBytes, 0, bitmapData.Scan0, bitmapBytes.Length);
+            Marshal.Copy(bitmapBytes, 0, bitmapData.Scan0, bitmapBytes.Length);
             bitmap.UnlockBits(bitmapData);
             return bitmap;
         }

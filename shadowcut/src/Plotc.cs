@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Security.Permissions;
 using canny2;
 
 namespace shadowcut
