@@ -243,7 +243,7 @@ namespace canny2
         private byte[,,] sobel(byte[,] data)
         {
             double hx;//xの微分値
-            double hy = 0;//ｙの微分値
+            double hy;//ｙの微分値
             double[,] ksuzix = new double[3, 3] { { -1, 0, 1 }, { -2, 0, 2 }, { -1, 0, 1 } };//ソーベルフィルタの係数
             double[,] ksuziy = new double[3, 3] { { -1, -2, -1 }, { 0, 0, 0 }, { 1, 2, 1 } };//ソーベルフィルタの係数
 
@@ -262,21 +262,19 @@ namespace canny2
             {
                 for (int x = offset; x < xdot - offset; x++)
                 {
-                    double huku_sobel = 0;
-                    double huku_angular = 0;
+                    hx = 0;
+                    hy = 0;
                     for (int dy = -1; dy < 2; dy++)
                     {
                         for (int dx = -1; dx < 2; dx++)
                         {
                             // The first mask index is dx, so ksuzix weights vary along dy and hx
                             // measures change in y, while hy measures change in x.
-                            huku_sobel += data[x + dx, y + dy] * ksuzix[dx + 1, dy + 1];
-                            huku_angular += data[x + dx, y + dy] * ksuziy[dx + 1, dy + 1];
+                            hx += data[x + dx, y + dy] * ksuzix[dx + 1, dy + 1];
+                            hy += data[x + dx, y + dy] * ksuziy[dx + 1, dy + 1];
                         }
                     }
-                    hx = huku_sobel;
-                    hy = huku_angular;
-                    sdata[x, y, 0] = ConvertByte(Math.Sqrt(hx * hx + hy * hy) / 1);//濃淡差分画像の作成
+                    sdata[x, y, 0] = ConvertByte(Math.Sqrt(hx * hx + hy * hy));//濃淡差分画像の作成
 
                     if (sdata[x, y, 0] > max_n)
                     { //濃淡差分のMAXをとる
@@ -336,8 +334,6 @@ namespace canny2
             byte[] bin_out_th = new byte[xdot * ydot];
             byte[,] imageBytes = new byte[xdot, ydot];
             byte th_2 = 0;
-            byte thin1 = thin;
-            byte tlin1 = tlin;
             int th1 = 0;
 
             // Daa is filled before the scan, so the neighbours ahead of each pixel hold their
@@ -435,7 +431,7 @@ namespace canny2
                     th_2 = max_value[hdot];
                     // bin_out_th_tl marks pixels at or above thin, and bin_out_th those at or
                     // above tlin. With 60 and 30, every mark in the first is also in the second.
-                    if (th_2 >= thin1)
+                    if (th_2 >= thin)
                     {
                         bin_out_th_tl[hdot] = 255;
                     }
@@ -444,7 +440,7 @@ namespace canny2
                         bin_out_th_tl[hdot] = 0;
                     }
 
-                    if (th_2 >= tlin1)
+                    if (th_2 >= tlin)
                     {
                         bin_out_th[hdot] = 255;
                     }
@@ -456,8 +452,6 @@ namespace canny2
             }
 
             //hysteresis
-            xmax = xsize - 2;
-            ymax = ysize - 2;
             for (int y = 2; y < ymax; y++)
             {
                 for (int x = 2; x < xmax; x++)
@@ -574,28 +568,27 @@ namespace canny2
             //MakeGaussian
             double[,] gsMask = new double[5, 5];
             double[,] fnlMask = new double[5, 5];
-            double gs_sum = 0, sum = 0;
+            double gs_sum = 0;
 
             for (int y = -2; y < 3; y++)
             {
-                for (int xdot = -2; xdot < 3; xdot++)
+                for (int x = -2; x < 3; x++)
                 {
                     // The 1/(2*pi*sgm*sgm) factor cancels in the normalisation below; only the
                     // ratios matter.
-                    gsMask[xdot + 2, y + 2] = 1 / (2 * Math.PI * sgm * sgm) * Math.Exp(-(xdot * xdot + y * y) / (2.0 * sgm * sgm));
-                    gs_sum += gsMask[xdot + 2, y + 2];
+                    gsMask[x + 2, y + 2] = 1 / (2 * Math.PI * sgm * sgm) * Math.Exp(-(x * x + y * y) / (2.0 * sgm * sgm));
+                    gs_sum += gsMask[x + 2, y + 2];
                 }
             }
 
             for (int y = -2; y < 3; y++)
             {
-                for (int xdot = -2; xdot < 3; xdot++)
+                for (int x = -2; x < 3; x++)
                 {//合計が1になるよう正規化
-                    sum = gsMask[xdot + 2, y + 2];
                     // After division the weights sum to 1, so flat areas keep their brightness.
                     // With sgm 0.5 the centre weight is about 0.62 and each direct neighbour about
                     // 0.08.
-                    fnlMask[xdot + 2, y + 2] = sum / gs_sum;
+                    fnlMask[x + 2, y + 2] = gsMask[x + 2, y + 2] / gs_sum;
                 }
             }
             return fnlMask;
@@ -604,7 +597,7 @@ namespace canny2
         public Bitmap filter_canny(Bitmap bit_map1, int bold)
         {
             //5×5のマスクを作成
-            double[,] mask = new double[5, 5];//MakeGaussianの値が代入される
+            double[,] mask;//MakeGaussianの値が代入される
             double sgm = 0.5;//ガウスフィルタのsigma値
             const byte thin = 60;//上側のしきい値
             const byte tlin = 30;//下側のしきい値
@@ -614,7 +607,6 @@ namespace canny2
             // shared statics, so two runs must not overlap.
             get_pxl(bit_map1);//土台作り
 
-            Bitmap filter_canny;
             byte[,] outputdata;
             byte[,] grayImage = LoadByteImage();
             byte[,] smoothedImage = ImageProcessingForMask(grayImage, mask);//この値がガウスされている
@@ -625,8 +617,7 @@ namespace canny2
             SetByteImage(outputdata);
 
             // The result is a new bitmap; the bitmap passed in is only read.
-            filter_canny = set_pxl(bit_map1.Width, bit_map1.Height);
-            return filter_canny;
+            return set_pxl(bit_map1.Width, bit_map1.Height);
         }
 
         private void button1_Click(object sender, EventArgs e)
