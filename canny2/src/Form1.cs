@@ -325,8 +325,8 @@ namespace canny2
             int xmax = xsize - 2;
             int ymax = ysize - 2;
             int hdot = 0, numBefore = 0;
-            byte XNow, XAfter;
-            byte cntTmp = 0;
+            byte XNow, XBefore;
+            byte XAfter = 0;
             byte[] Dtheta = new byte[xdot * ydot];
             byte[] Daa = new byte[xdot * ydot];
             byte[] max_value = new byte[xdot * ydot];
@@ -360,11 +360,11 @@ namespace canny2
                     // neighbours.
                     if (th1 >= 0 && th1 <= 22 || th1 >= 157 && th1 <= 180)
                     {
-                        XAfter = Daa[hdot - 1];
-                        cntTmp = Daa[hdot + 1];
+                        XBefore = Daa[hdot - 1];
+                        XAfter = Daa[hdot + 1];
                         // The comparison is strict only against the neighbour behind, so of a run
                         // of equal magnitudes the first pixel is kept.
-                        if (XNow > XAfter && XNow >= cntTmp)
+                        if (XNow > XBefore && XNow >= XAfter)
                         {
                             max_value[hdot] = XNow;
                             // A kept maximum clears the neighbour behind it on the same line,
@@ -378,9 +378,9 @@ namespace canny2
                     }
                     else if (th1 > 22 && th1 <= 67)
                     {
-                        XAfter = Daa[hdot + 1 - xsize];
-                        cntTmp = Daa[hdot - 1 + xsize];
-                        if (XNow > XAfter && XNow >= cntTmp)
+                        XBefore = Daa[hdot + 1 - xsize];
+                        XAfter = Daa[hdot - 1 + xsize];
+                        if (XNow > XBefore && XNow >= XAfter)
                         {
                             max_value[hdot] = XNow;
                             max_value[hdot + 1 - xsize] = 0;
@@ -392,9 +392,9 @@ namespace canny2
                     }
                     else if (th1 > 67 && th1 <= 113)
                     {
-                        XAfter = Daa[hdot - xsize];
-                        cntTmp = Daa[hdot + xsize];
-                        if (XNow > XAfter && XNow >= cntTmp)
+                        XBefore = Daa[hdot - xsize];
+                        XAfter = Daa[hdot + xsize];
+                        if (XNow > XBefore && XNow >= XAfter)
                         {
                             max_value[hdot] = XNow;
                             max_value[hdot - xsize] = 0;
@@ -406,9 +406,9 @@ namespace canny2
                     }
                     else if (th1 >= 113 && th1 < 157)
                     {
-                        XAfter = Daa[hdot - 1 - xsize];
-                        cntTmp = Daa[hdot + 1 + xsize];
-                        if (XNow > XAfter && XNow >= cntTmp)
+                        XBefore = Daa[hdot - 1 - xsize];
+                        XAfter = Daa[hdot + 1 + xsize];
+                        if (XNow > XBefore && XNow >= XAfter)
                         {
                             max_value[hdot] = XNow;
                             max_value[hdot - 1 - xsize] = 0;
