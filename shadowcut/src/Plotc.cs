@@ -84,7 +84,7 @@ namespace shadowcut
             int x0, y0;
             int F = 0;
             int rx = 0;
-            int j = 0;
+            int ry = 0;
 
             // With lx = 660 this maps xmin to 110 and xmax to 700. In plotmark the rate is 590 /
             // 500 = 1.18 pixels per unit. If xmax equals xmin the division gives infinity or NaN,
@@ -119,14 +119,14 @@ namespace shadowcut
                 if (F == 1 & lineF == 1)
                 {
                     if (CL == 1)
-                        g.DrawLine(Pens.Black, rx, j, x0, y0);
+                        g.DrawLine(Pens.Black, rx, ry, x0, y0);
                     if (CL == 2)
-                        g.DrawLine(Pens.Red, rx, j, x0, y0);
+                        g.DrawLine(Pens.Red, rx, ry, x0, y0);
                 }
                 g.Dispose();
 
                 rx = x0;
-                j = y0;
+                ry = y0;
                 F = 1;
             }
         }
